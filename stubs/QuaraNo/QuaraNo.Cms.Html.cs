@@ -1,5 +1,5 @@
-// Stand-in for the CMS library: the navigation list renderer and the HTML and URL helpers that
-// the asset's views call.
+// Stand-in for the CMS library: the navigation list renderer (depth, current node and options;
+// the class and filter arguments are ignored) and the HTML and URL helpers of the views.
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -19,7 +19,7 @@ namespace QuaraNo.Cms.Html
         None = 0,
         MarkCurrent = 1,
         MarkPath = 4,
-        VisibleOnly = 128,
+        PagesOnly = 128,
     }
 
     public enum FancyButtonIcon
@@ -40,25 +40,17 @@ namespace QuaraNo.Cms.Html
         string Render(SiteNode parent);
     }
 
-    /// <summary>
-    /// A list of the parent's children, to the depth set, with the current node and its ancestors
-    /// marked active as the options say.
-    /// </summary>
     public class CmsNodeNavigationListRenderer : ICmsNodeNavigationListRenderer
     {
         private int depth = 1;
         private SiteNode current;
-        private string cssClass;
         private NavigationListOptions options;
-        private Func<SiteNode, bool> filter;
 
         public void SetOptions(int depth, SiteNode current, string cssClass, NavigationListOptions options, Func<SiteNode, bool> filter)
         {
             this.depth = depth;
             this.current = current;
-            this.cssClass = cssClass;
             this.options = options;
-            this.filter = filter;
         }
 
         public string Render(SiteNode parent)
@@ -69,8 +61,8 @@ namespace QuaraNo.Cms.Html
         private string Render(SiteNode parent, int levels)
         {
             var encoder = HtmlEncoder.Default;
-            var html = new StringBuilder($"<ul class=\"{encoder.Encode(cssClass ?? "navigation")}\">");
-            foreach (var node in parent.Children.Where(node => !(node.Hidden && options.HasFlag(NavigationListOptions.VisibleOnly)) && (filter == null || filter(node))))
+            var html = new StringBuilder("<ul>");
+            foreach (var node in parent.Children.Where(node => node.Template != null || !options.HasFlag(NavigationListOptions.PagesOnly)))
             {
                 var active = current != null && ((options.HasFlag(NavigationListOptions.MarkCurrent) && node == current)
                     || (options.HasFlag(NavigationListOptions.MarkPath) && current.Ancestors().Contains(node)));
@@ -100,9 +92,6 @@ namespace QuaraNo.Cms.Html
                 + $"<i class=\"icon-{icon.ToString().ToLowerInvariant()}\"></i><span>{encoder.Encode(text)}</span></a>");
         }
 
-        /// <summary>
-        /// Writes the script tags for jQuery and the script, once a request.
-        /// </summary>
         public static IHtmlContent RequiresScript(this IHtmlHelper html, eClientScript script)
         {
             var items = html.ViewContext.HttpContext.Items;
@@ -119,9 +108,6 @@ namespace QuaraNo.Cms.Html
             return url.Content("~" + node.Url);
         }
 
-        /// <summary>
-        /// The conventional URL of the controller action that the expression calls.
-        /// </summary>
         public static string Action<TController>(this IUrlHelper url, Expression<Action<TController>> action) where TController : Controller
         {
             var controller = typeof(TController).Name;

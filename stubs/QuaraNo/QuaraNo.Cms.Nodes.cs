@@ -13,10 +13,6 @@ namespace QuaraNo.Cms.Nodes
         public string Text { get; set; }
         public DateTime? Date { get; set; }
         public string Template { get; set; }
-        /// <summary>
-        /// Left out of navigation lists that show visible nodes only.
-        /// </summary>
-        public bool Hidden { get; set; }
         public List<SiteNode> Children { get; set; } = new List<SiteNode>();
 
         [JsonIgnore]
@@ -50,9 +46,6 @@ namespace QuaraNo.Cms.Nodes
             return SelfAndDescendants().FirstOrDefault(node => string.Equals(node.Url.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>
-        /// The pages whose title or text contains the term, case-insensitive.
-        /// </summary>
         public IEnumerable<SiteNode> Search(string term)
         {
             return SelfAndDescendants().Where(node => node.Template != null

@@ -28,9 +28,6 @@ namespace QuaraNo.Cms.Portal
             }
         }
 
-        /// <summary>
-        /// The root node, from which every node of the site is found.
-        /// </summary>
         public SiteNode Container()
         {
             return root;

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Net.Mail;
+using System.Net.Mime;
 using QuaraNo.Common.Mail;
 
 namespace QuaraNo.Cms.Smtp
@@ -24,7 +25,7 @@ namespace QuaraNo.Cms.Smtp
         public string SendMessage(SmtpSettings settings, SmtpMessageModel message)
         {
             var msgId = $"<{Guid.NewGuid():N}@{new MailAddress(settings.AddressFrom).Host}>";
-            using (var mail = new MailMessage { From = new MailAddress(settings.AddressFrom), Subject = message.Subject, Body = message.BodyPlain })
+            using (var mail = new MailMessage { From = new MailAddress(settings.AddressFrom), Subject = message.Subject, Body = message.BodyPlain, BodyTransferEncoding = TransferEncoding.EightBit })
             using (var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory })
             {
                 message.To.ForEach(to => mail.To.Add(to));

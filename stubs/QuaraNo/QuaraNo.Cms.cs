@@ -23,9 +23,6 @@ namespace QuaraNo.Cms
             this.services = services;
         }
 
-        /// <summary>
-        /// The SMTP profile from the settings' Smtp section; null where no sender address is set.
-        /// </summary>
         public SmtpSettings Smtp()
         {
             var settings = GetService<IConfiguration>().GetSection("Smtp").Get<SmtpSettings>();
@@ -51,9 +48,6 @@ namespace QuaraNo.Cms
             return services;
         }
 
-        /// <summary>
-        /// Serves the folder of the setting Cms:Scripts (js_utils and jQuery) before routing.
-        /// </summary>
         public static WebApplication UseCmsScripts(this WebApplication app)
         {
             var folder = Path.GetFullPath(app.Configuration["Cms:Scripts"], app.Environment.ContentRootPath);
