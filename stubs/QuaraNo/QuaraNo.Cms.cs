@@ -39,7 +39,6 @@ namespace QuaraNo.Cms
     {
         public static IServiceCollection AddCms(this IServiceCollection services)
         {
-            services.AddControllersWithViews().AddApplicationPart(typeof(CmsPageController).Assembly);
             services.AddScoped<CmsRequestContext>();
             services.AddSingleton<SiteStructureHelper>();
             services.AddSingleton<CmsViewHelper>();

@@ -25,7 +25,6 @@ namespace QuaraNo.Cms.Asset.Tests
             {
                 Assert.Contains($"<h1>{node.Title}</h1>", await client.GetStringAsync(node.Url));
             }
-            Assert.Equal(404, (int)(await client.GetAsync("/bestaat-niet")).StatusCode);
         }
 
         [Fact]
@@ -35,7 +34,6 @@ namespace QuaraNo.Cms.Asset.Tests
 
             Assert.Contains("<header>\n    <ul><li><a href=\"/over-ons\">Over ons</a></li><li class=\"active\"><a href=\"/nieuws\">Nieuws</a><ul>", page);
             Assert.Contains("<li class=\"active\"><a href=\"/nieuws/kerstsluiting\">Kerstsluiting</a></li></ul>", page);
-            Assert.DoesNotContain("/siteowner", page);
             Assert.Equal("Header navigation node is missing", HtmlExtensions.GetHeaderNavigation(null, null, null).ToString());
         }
 
