@@ -58,37 +58,37 @@ namespace QuaraNo.Cms.AssetViews.Common
 
         protected virtual string CreateMessage()
         {
-            var subjectBuilder = new StringBuilder();
+            var messageBuilder = new StringBuilder();
 
-            subjectBuilder.Append($"Op de website is het onderstaande bericht ingevuld:").AppendLine().AppendLine();
+            messageBuilder.Append($"Op de website is het onderstaande bericht ingevuld:").AppendLine().AppendLine();
             if (!string.IsNullOrEmpty(Subject))
             {
-                subjectBuilder.Append($"Onderwerp: {Subject}").AppendLine().AppendLine();
+                messageBuilder.Append($"Onderwerp: {Subject}").AppendLine().AppendLine();
             }
             if (!string.IsNullOrEmpty(CompanyName))
             {
-                subjectBuilder.Append($"Bedrijfsnaam: {CompanyName}").Append("  ").AppendLine();
+                messageBuilder.Append($"Bedrijfsnaam: {CompanyName}").Append("  ").AppendLine();
             }
             if (!string.IsNullOrEmpty(Name))
             {
-                subjectBuilder.Append($"Naam: {Name}").Append("  ").AppendLine();
+                messageBuilder.Append($"Naam: {Name}").Append("  ").AppendLine();
             }
             if (!string.IsNullOrEmpty(Email))
             {
-                subjectBuilder.Append($"Email: {Email}").Append("  ").AppendLine();
+                messageBuilder.Append($"Email: {Email}").Append("  ").AppendLine();
             }
             if (!string.IsNullOrEmpty(Phone))
             {
-                subjectBuilder.Append($"Telnr.: {Phone}").Append("  ").AppendLine();
+                messageBuilder.Append($"Telnr.: {Phone}").Append("  ").AppendLine();
             }
             // Always written, empty when no referrer is known.
-            subjectBuilder.Append($"Referrer: {UrlReferrer ?? ""}").Append("  ").AppendLine();
+            messageBuilder.Append($"Referrer: {UrlReferrer ?? ""}").Append("  ").AppendLine();
             // Local server time.
-            subjectBuilder.Append($"Geschreven op: {DateTime.Now}").Append("  ").AppendLine();
-            subjectBuilder.Append($"Bericht:").AppendLine().Append("  ").AppendLine();
-            subjectBuilder.Append($"{Message ?? "Geen bericht"}").AppendLine();
+            messageBuilder.Append($"Geschreven op: {DateTime.Now}").Append("  ").AppendLine();
+            messageBuilder.Append($"Bericht:").AppendLine().Append("  ").AppendLine();
+            messageBuilder.Append($"{Message ?? "Geen bericht"}").AppendLine();
 
-            return subjectBuilder.ToString();
+            return messageBuilder.ToString();
         }
 
         public virtual bool SaveAndSend(EntityHelper entityHelper, CmsRequestContext requestContext, string recipient)
