@@ -24,7 +24,7 @@ namespace QuaraNo.Cms.Asset.Common
         {
             if (parent == null)
             {
-                return new HtmlString($"Header navigation node is missing");
+                return new HtmlString("Header navigation node is missing");
             }
 
             var nav = Html.GetService<ICmsNodeNavigationListRenderer>();

@@ -60,7 +60,7 @@ namespace QuaraNo.Cms.AssetViews.Common
         {
             var messageBuilder = new StringBuilder();
 
-            messageBuilder.Append($"Op de website is het onderstaande bericht ingevuld:").AppendLine().AppendLine();
+            messageBuilder.Append("Op de website is het onderstaande bericht ingevuld:").AppendLine().AppendLine();
             if (!string.IsNullOrEmpty(Subject))
             {
                 messageBuilder.Append($"Onderwerp: {Subject}").AppendLine().AppendLine();
@@ -85,8 +85,8 @@ namespace QuaraNo.Cms.AssetViews.Common
             messageBuilder.Append($"Referrer: {UrlReferrer ?? ""}").Append("  ").AppendLine();
             // Local server time.
             messageBuilder.Append($"Geschreven op: {DateTime.Now}").Append("  ").AppendLine();
-            messageBuilder.Append($"Bericht:").AppendLine().Append("  ").AppendLine();
-            messageBuilder.Append($"{Message ?? "Geen bericht"}").AppendLine();
+            messageBuilder.Append("Bericht:").AppendLine().Append("  ").AppendLine();
+            messageBuilder.Append(Message ?? "Geen bericht").AppendLine();
 
             return messageBuilder.ToString();
         }
@@ -127,7 +127,7 @@ namespace QuaraNo.Cms.AssetViews.Common
                     recipient ?? smtpSettings.AddressFrom
                     },
                         Subject = "Contact formulier website",
-                        BodyPlain = message.ToString()
+                        BodyPlain = message
                     }
                     );
                 Progress = 100;
