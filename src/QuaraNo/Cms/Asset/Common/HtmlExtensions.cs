@@ -29,7 +29,7 @@ namespace QuaraNo.Cms.Asset.Common
 
             var nav = Html.GetService<ICmsNodeNavigationListRenderer>();
             // A null model passes a null current node to the renderer.
-            nav.SetOptions(2, model?.Node, null, (NavigationListOptions)133, null);
+            nav.SetOptions(2, model?.Node, null, NavigationListOptions.MarkCurrent | NavigationListOptions.MarkPath | NavigationListOptions.PagesOnly, null);
 
             // The callback runs after the defaults, so any option it sets overrides them.
             if (options != null)
